@@ -113,7 +113,7 @@ public class Fence_3_Manager : MonoBehaviour {
 
     public void UnlockFence_3()
     {
-        Money = -moneyRequired_3;
+        FindObjectOfType<CoinCR>().minusCoins(moneyRequired_3);
 
         _unlocked = true;
 
