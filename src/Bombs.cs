@@ -52,7 +52,11 @@ public class Bombs : MonoBehaviour {
             anim.SetBool("_BombBlast", true);
             yield return new WaitForSeconds(0.2f);
             _explosion.PlayOneShot(Explosion);
-            Destroy(coll.gameObject);
+            // The enemy may have died at a fence during the wait.
+            if (coll != null)
+            {
+                Destroy(coll.gameObject);
+            }
             _explosion.volume = 0.7f;
            
             // Disabling the collider stops further triggers during the two-second wait while the

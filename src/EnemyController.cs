@@ -8,10 +8,9 @@ public class EnemyController : MonoBehaviour {
     public float EnemySpeed;
 
     /// <summary>
-    /// Static, so it is shared by all enemies; the most recent fence contact sets it for every
-    /// enemy.
+    /// The damage of the fence this enemy touches, set when it enters that fence.
     /// </summary>
-    public static float currentDamage;
+    public float currentDamage;
 
     bool EnemyCollision;
 
@@ -104,7 +103,8 @@ public class EnemyController : MonoBehaviour {
                     if (coll.gameObject.tag == "Fence_3")
                     {
                         EnemyCollision = true;
-                        currentDamage = fenceCR_3.currDMG_3;
+                        // Fence 3 is hidden until bought, so Start may not have found it.
+                        currentDamage = coll.GetComponent<FenceCR_3>().currDMG_3;
                     }
                 }
             }     

@@ -102,7 +102,7 @@ public class Fence_3_Manager : MonoBehaviour {
                 unlock_Text.color = FindObjectOfType<UpgradeManager>().coinText[1];
             }
 
-            if (MoneyConstant <= 0)
+            if (MoneyConstant < 0)
             {
                 Unlock_BT.interactable = false;
                 unlock_Text.color = FindObjectOfType<UpgradeManager>().coinText[1];

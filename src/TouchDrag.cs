@@ -51,7 +51,7 @@ public class TouchDrag : MonoBehaviour {
                                 gameObjectTodrag = hit.collider.gameObject;
                                 GOcenter = gameObjectTodrag.transform.position;
 
-                                touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                                touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
 
                                 // The offset keeps the grab point under the finger instead of
                                 // snapping the centre to it.
@@ -68,7 +68,7 @@ public class TouchDrag : MonoBehaviour {
                         {
                             if (draggingMode == true)
                             {
-                                touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                                touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
                                 newGOCenter = touchPosition - offset;
 
                                 // Only x follows the finger; y and z stay where the drag began.

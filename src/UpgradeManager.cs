@@ -99,12 +99,10 @@ public class UpgradeManager : MonoBehaviour {
     public void FenceUpgradeManager_1()
     {
        
-        // MoneyConstant allows a shortfall of up to 10. With Money 45 and a cost of 50 it is 5, so
-        // the button is not disabled by this check.
-        MoneyConstant = Money - MoneyRequired_1 + 10;
+        // MoneyConstant is the balance left after paying; below 0 the upgrade can't be afforded.
+        MoneyConstant = Money - MoneyRequired_1;
 
-        // The checks run in order and the later ones override the first. With Money 45 and a cost
-        // of 50, nothing matches, so the button keeps whatever state it had.
+        // The checks run in order and the later ones override the first.
         if (Money >= MoneyRequired_1)
         {
             fence_1.interactable = true;
@@ -128,7 +126,7 @@ public class UpgradeManager : MonoBehaviour {
     //Fence2 Update & Texture Color
     public void FenceUpgradeManager_2()
     {
-        MoneyConstant = Money - MoneyRequired_2 + 10;
+        MoneyConstant = Money - MoneyRequired_2;
 
         if (Money >= MoneyRequired_2)
         {
@@ -153,7 +151,7 @@ public class UpgradeManager : MonoBehaviour {
         // Until fence 3 is unlocked, its button keeps the disabled state set in Start.
         if (fence_3_manager._unlocked == true)
         {
-            MoneyConstant = Money - MoneyRequired_3 + 10;
+            MoneyConstant = Money - MoneyRequired_3;
             Debug.Log(MoneyConstant);
             if (Money >= MoneyRequired_3)
             {
@@ -165,9 +163,7 @@ public class UpgradeManager : MonoBehaviour {
                 fence_3.interactable = false;
                 fenceCR_3.myCoin.color = coinText[1];
             }
-            // Unlike fences 1 and 2, a MoneyConstant of exactly 0 also disables fence 3, for
-            // example with Money 40 and a cost of 50.
-            if (MoneyConstant <= 0)
+            if (MoneyConstant < 0)
             {
                 fence_3.interactable = false;
                 fenceCR_3.myCoin.color = coinText[1];

@@ -240,7 +240,7 @@ public class JobTests : PlayerTest
     [Fact]
     public void Upgrading_a_fence_takes_its_price_and_raises_level_damage_and_price()
     {
-        StartGame(200);
+        StartGame(335);
         player.Click("Upgrade");
         Assert.True(GameManager.Instance.Paused);
         Assert.Equal(0, Time.timeScale);
@@ -251,11 +251,11 @@ public class JobTests : PlayerTest
         player.Wait(2 / 60f);
         var fence = Find<FenceCR_1>();
         Assert.Equal((2, 1.3f, 360), (fence.currLevel, fence.currDMG_1, FenceCR_1.moneyRequired_1));
-        Assert.Equal(("40", "LEVEL 2", "fence level 2"), (Label("Coins"), Label("Fence1Level"), Get<Image>("Fence1Image").sprite.name));
+        Assert.Equal(("175", "LEVEL 2", "fence level 2"), (Label("Coins"), Label("Fence1Level"), Get<Image>("Fence1Image").sprite.name));
         Assert.Equal("360", Label("Fence1Price"));
         Assert.True(fence.anim.GetBool("_leve_2"));
         Assert.False(fence.anim.GetBool("_leve_1"));
-        // 40 coins leave fence 2 (180) more than 10 short.
+        // 175 coins are 5 short of fence 2's 180.
         Assert.False(player.Click("UpgradeFence2"));
         Assert.Equal(Find<UpgradeManager>().coinText[1], Get<Text>("Fence2Price").color);
     }
@@ -282,14 +282,16 @@ public class JobTests : PlayerTest
         Assert.True(Active("Fence3Unlock"));
         Assert.Equal("600", Label("UnlockPrice"));
 
-        // Enabled only above the price.
-        foreach (var (coins, enabled) in new[] { (600, false), (599, false), (601, true) })
+        // Enabled at the price or above.
+        foreach (var (coins, enabled) in new[] { (600, true), (599, false), (601, true) })
         {
             CoinCR.Currency = coins;
             player.Wait(1 / 60f);
             Assert.Equal(enabled, Get<Button>("UnlockFence3").interactable);
         }
         CoinCR.Currency = 1000;
+        // An enemy made before the unlock is wounded by fence 3 all the same.
+        var enemy = Spawn(5, 3, -1.5f);
         player.Wait(1 / 60f);
         Assert.True(player.Click("UnlockFence3"));
         player.Wait(1 / 60f);
@@ -298,6 +300,10 @@ public class JobTests : PlayerTest
         Assert.False(Active("Fence3Unlock") || Active("Fence3Locked"));
         player.Click("Close");
         Assert.True(Active("Fence_3"));
+        player.Wait(0.5f);
+        float health = enemy.currentHealth;
+        player.Wait(1 / 60f);
+        Assert.Equal(health - 1, enemy.currentHealth, 4);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,13 +14,9 @@ public class RuleTests : PlayerTest
         Find<Fence_3_Manager>().UnlockFence_3();
         player.Click("Upgrade");
         var colours = Find<UpgradeManager>().coinText;
-        // Fence 1 costs 160 and fence 3 400: enabled at the price or above, left as they were within a
-        // shortfall of 10, disabled below that; fence 3 also where the balance less the price plus 10 is 0.
-        var cases = new[]
-        {
-            (400, true, true), (395, true, true), (390, true, false), (395, true, false),
-            (150, true, false), (149, false, false), (155, false, false), (160, true, false), (0, false, false),
-        };
+        // Fence 1 costs 160 and fence 3 400: enabled at the price or above, disabled below it, also
+        // when the balance falls short by less than 10 after the button was enabled.
+        var cases = new[] { (400, true, true), (395, true, false), (160, true, false), (155, false, false), (0, false, false) };
         foreach (var (coins, fence1, fence3) in cases)
         {
             CoinCR.Currency = coins;
@@ -37,17 +34,21 @@ public class RuleTests : PlayerTest
         player.Click("Upgrade");
         player.Click("UpgradeFence1");
         player.Click("Close");
-        // Done before the first wave enemy reaches a fence, since the damage is shared by all enemies.
-        var enemy = Spawn(3, -4.5f, 6.05f);
-        var drops = new List<double>();
+        // The second enemy reaches fence 2 while the first is still at fence 1.
+        var enemies = new[] { Spawn(3, -4.5f, 6.05f), Spawn(3, 3, 2.2f) };
+        var drops = new[] { new List<double>(), new List<double>() };
         for (int frame = 0; frame < 120; frame++)
         {
-            float health = enemy.currentHealth;
+            var health = enemies.Select(enemy => enemy.currentHealth).ToArray();
             player.Wait(1 / 60f);
-            double drop = Math.Round(health - enemy.currentHealth, 3);
-            if (drops.Count == 0 ? drop != 0 : drops[^1] != drop) drops.Add(drop);
+            for (int i = 0; i < 2; i++)
+            {
+                double drop = Math.Round(health[i] - enemies[i].currentHealth, 3);
+                if (drops[i].Count == 0 ? drop != 0 : drops[i][^1] != drop) drops[i].Add(drop);
+            }
         }
-        Assert.Equal(new[] { 1.3, 0, 1 }, drops);
+        Assert.Equal(new[] { 1.3, 0, 1 }, drops[0]);
+        Assert.Equal(new[] { 1.0, 0 }, drops[1]);
     }
 
     [Fact]
