@@ -59,7 +59,8 @@ public class BackgroundMUSIC_CR : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Volume is held to 0..0.65 every frame, so the fades below cannot overshoot.
+        // Volume is held to 0..0.65 at the start of each frame; the fade-in below then adds 0.01,
+        // so it settles at 0.66.
         _audio.volume = Mathf.Clamp(_audio.volume, 0.0f, 0.65f);                                               
 
         if (Musiic_ON_OFF == false)
